@@ -12,7 +12,6 @@ namespace BrariTro.LevelBuilder {
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Content;
     using Microsoft.Xna.Framework.Graphics;
-    using Microsoft.Xna.Framework.Input;
     using System.IO;
     using System.Windows.Forms;
     using BrariTro.Util;
@@ -192,7 +191,7 @@ namespace BrariTro.LevelBuilder {
             // A custom menu is drawn through the menu manager's infrastructure, so the default
             // manager is loaded first if none exists. This happens before LoadContent.
             if (null == MenuManager.Current) {
-                this.LoadMenuManager("Menu\\MenuManager.xml");
+                this.LoadMenuManager("Menu/MenuManager.xml");
             }
 
             CustomMenu.LoadContent(Content);
@@ -312,10 +311,10 @@ namespace BrariTro.LevelBuilder {
 
             this.gridlineTexture = MenuHelper.CreateFillTexture(new Color(255, 255, 255, 90), GraphicsDevice);
 
-            this.ModelPreset = BrariTro.Episode1.Configuration.ModelCollector.Deserialize("Configuration\\ModelCollector.xml");
+            this.ModelPreset = BrariTro.Episode1.Configuration.ModelCollector.Deserialize("Configuration/ModelCollector.xml");
 
             try {
-                this.LoadMenuManager("Menu\\MenuManager.xml");
+                this.LoadMenuManager("Menu/MenuManager.xml");
             } catch (Exception e) {
                 Console.Error.WriteLine(e);
             }
@@ -512,6 +511,8 @@ namespace BrariTro.LevelBuilder {
         public bool ShowDijkstra { get; set; }
 
         private void DrawMenuManager(GameTime gt) {
+            this.Game.SpriteBatch.Begin();
+
             if (null != MenuManager.Current && 
                 MenuManager.Current.ContentLoaded) {
                 MenuManager.Current.Draw(this.Game.SpriteBatch, Color.White/*tint*/);
@@ -522,6 +523,8 @@ namespace BrariTro.LevelBuilder {
             if (this.ShowGrid) {
                 this.DrawMenuGrid();
             }
+
+            Game.SpriteBatch.End();
         }
 
         /// <summary>

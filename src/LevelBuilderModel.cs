@@ -3,7 +3,6 @@ using System;
 namespace BrariTro.LevelBuilder
 {
     using BrariTro.Episode1;
-    using BrariTro.Episode1.CollisionManagment;
     using BrariTro.Episode1.Primitives3D;
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;

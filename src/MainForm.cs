@@ -12,6 +12,7 @@ using BrariTro.Episode1.Components.Particles.ParticleSystems;
 using BrariTro.Episode1.Configuration;
 using BrariTro.Episode1.Levels;
 using BrariTro.Episode1.Controller;
+using AI = BrariTro.Episode1.Controller.AI;
 using BrariTro.LevelBuilder.Helper;
 using BrariTro.LevelBuilder.Library;
 using Microsoft.Xna.Framework;
@@ -19,7 +20,6 @@ using BrariTro.TextureMenu;
 using BrariTro.TextureMenu.Configuration;
 using BrariTro.TextureMenu.Items;
 using BrariTro.Util;
-using BrariTro.TextureMenu.Items.StyleFactory;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
 using Color = System.Drawing.Color;
@@ -80,7 +80,7 @@ namespace BrariTro.LevelBuilder
             propertyForm.FormClosed += new FormClosedEventHandler(propertyForm_FormClosed);
 
             // Assumes the editor runs from a build folder four levels below the solution root.
-            textBoxModelCollector.Text = Path.GetFullPath(@"..\..\..\..\BrariTro\Configuration\ModelCollector.xml");
+            textBoxModelCollector.Text = Path.GetFullPath(@"../../../../BrariTro/Configuration/ModelCollector.xml");
             // The log is opened for appending, so entries from earlier runs are kept.
             ErrorLog = new StreamWriter(new FileStream("error.log",FileMode.Append,FileAccess.Write));
 
@@ -216,7 +216,7 @@ namespace BrariTro.LevelBuilder
 
             // This relative path is both the file the level is saved to, relative to the working
             // directory, and the Param key used to find an existing preset.
-            string relatedPath = string.Format("Levels\\{0}.xml", textBoxLevelName.Text);
+            string relatedPath = string.Format("Levels/{0}.xml", textBoxLevelName.Text);
 
             if (!SaveLevel(relatedPath))
                 return false;
@@ -897,8 +897,8 @@ namespace BrariTro.LevelBuilder
         {
             if (checkBoxGeneratePreview.Checked)
             {
-                // While generation is on the preview path is kept at levels\preview\<level name>.
-                textBoxPreviewPath.Text = string.Format("levels\\preview\\{0}", textBoxLevelName.Text);
+                // While generation is on the preview path is kept at levels/preview/<level name>.
+                textBoxPreviewPath.Text = string.Format("levels/preview/{0}", textBoxLevelName.Text);
             }
         }
 
@@ -991,9 +991,9 @@ namespace BrariTro.LevelBuilder
             {
                 // Passing null clears the temporary background.
                 if (checkBoxTempBackg.Checked)
-                    levelBuilder.SetTempBackground(textBoxTempBackg.Text);
+                    levelBuilder.SetTempBackground(textBoxTempBackg.Text, new Microsoft.Xna.Framework.Rectangle((int)numericBackgX.Value, (int)numericBackgY.Value, (int)numericBackgWidth.Value, (int)numericBackgHeight.Value));
                 else
-                    levelBuilder.SetTempBackground(null);
+                    levelBuilder.SetTempBackground(null, null);
             }
             catch (Exception exc) { InsertException(exc, "SetTempBackground, checked=" + checkBoxTempBackg.Checked); } 
         }
@@ -1561,6 +1561,7 @@ namespace BrariTro.LevelBuilder
             this.readConfigToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R)));
             this.readConfigToolStripMenuItem.Size = new System.Drawing.Size(218, 22);
             this.readConfigToolStripMenuItem.Text = "Read Config";
+            this.readConfigToolStripMenuItem.Click += new System.EventHandler(this.reloadPlatformsToolStripMenuItem_Click);
             // 
             // reloadLevelToolStripMenuItem
             // 
@@ -1578,7 +1579,6 @@ namespace BrariTro.LevelBuilder
             // 
             // loadContentToolStripMenuItem
             // 
-            this.loadContentToolStripMenuItem.Enabled = false;
             this.loadContentToolStripMenuItem.Image = global::BrariTro.LevelBuilder.Properties.Resources._1330460096_refresh;
             this.loadContentToolStripMenuItem.Name = "loadContentToolStripMenuItem";
             this.loadContentToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift) 
@@ -2125,7 +2125,6 @@ namespace BrariTro.LevelBuilder
             // 
             // button3
             // 
-            this.button3.Enabled = false;
             this.button3.Location = new System.Drawing.Point(156, 224);
             this.button3.Name = "button3";
             this.button3.Size = new System.Drawing.Size(110, 35);
@@ -2196,7 +2195,7 @@ namespace BrariTro.LevelBuilder
             this.textBoxPreviewPath.Name = "textBoxPreviewPath";
             this.textBoxPreviewPath.Size = new System.Drawing.Size(253, 23);
             this.textBoxPreviewPath.TabIndex = 5;
-            this.textBoxPreviewPath.Text = "levels\\preview\\newlevel";
+            this.textBoxPreviewPath.Text = "levels/preview/newlevel";
             this.textBoxPreviewPath.DoubleClick += new System.EventHandler(this.textBoxPreviewPath_DoubleClick);
             // 
             // label1

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Microsoft.Xna.Framework;
 
 namespace BrariTro.Util
@@ -5,6 +6,7 @@ namespace BrariTro.Util
     /// <summary>
     /// Placement of a model: scale, rotation in degrees about X, Y and Z, and translation.
     /// </summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class MatrixTransforms
     {
         public MatrixTransforms()

@@ -16,7 +16,7 @@ namespace BrariTro.LevelBuilder.Library
         /// </summary>
         public MenuLibrary(ContentManager loader)
         {
-            library = Menu.DeserializeXML("ModelLibrary\\MenuLibrary.xml");
+            library = Menu.DeserializeXML("ModelLibrary/MenuLibrary.xml");
             library.LoadContent(loader);
         }
     }

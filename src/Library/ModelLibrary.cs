@@ -59,7 +59,7 @@ namespace BrariTro.LevelBuilder.Library
 
     public class ModelLibrary : IDisposable
     {
-        public const string Path = "ModelLibrary\\Library.xml";
+        public const string Path = "ModelLibrary/Library.xml";
         private float cameraDistance = 3f;
 
         [XmlArray]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using BrariTro.Util;
 
 namespace BrariTro.Episode1.Configuration
@@ -43,6 +44,7 @@ namespace BrariTro.Episode1.Configuration
         public string Path { get; set; }
     }
 
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class FluidDeathConfig
     {
         public List<TextureItem> TexturePaths { get; set; }
