@@ -43,12 +43,7 @@ namespace Microsoft.Xna.Framework
         /// </summary>
         public void Dispose()
         {
-            Dispose(true);
             Game.Components.Remove(this);
-        }
-
-        protected virtual void Dispose(bool disposing)
-        {
         }
     }
 

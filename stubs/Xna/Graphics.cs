@@ -12,8 +12,8 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum SurfaceFormat { Color }
     public enum DepthFormat { None, Depth16, Depth24, Depth24Stencil8 }
     public enum RenderTargetUsage { DiscardContents, PreserveContents, PlatformContents }
-    public enum SpriteEffects { None, FlipHorizontally, FlipVertically }
-    public enum PrimitiveType { TriangleList, TriangleStrip, LineList, LineStrip }
+    public enum SpriteEffects { None }
+    public enum PrimitiveType { TriangleList }
 
     public class BlendState
     {
@@ -203,7 +203,7 @@ namespace Microsoft.Xna.Framework.Graphics
         }
     }
 
-    public class SpriteBatch : IDisposable
+    public class SpriteBatch
     {
         private bool begun;
 
@@ -251,10 +251,6 @@ namespace Microsoft.Xna.Framework.Graphics
         {
             if (!begun)
                 throw new InvalidOperationException("Begin must be called successfully before " + method + " can be called.");
-        }
-
-        public void Dispose()
-        {
         }
     }
 

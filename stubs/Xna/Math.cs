@@ -47,8 +47,6 @@ namespace Microsoft.Xna.Framework
             Height = height;
         }
 
-        public int Left { get { return X; } }
-        public int Top { get { return Y; } }
         public int Right { get { return X + Width; } }
         public int Bottom { get { return Y + Height; } }
 
@@ -70,12 +68,7 @@ namespace Microsoft.Xna.Framework
             Y = y;
         }
 
-        public Vector2(float value) : this(value, value)
-        {
-        }
-
         public static Vector2 Zero { get { return new Vector2(); } }
-        public static Vector2 One { get { return new Vector2(1f); } }
 
         public float Length()
         {
@@ -87,9 +80,7 @@ namespace Microsoft.Xna.Framework
             return (a - b).Length();
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.X + b.X, a.Y + b.Y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.X - b.X, a.Y - b.Y); }
-        public static Vector2 operator *(Vector2 a, float s) { return new Vector2(a.X * s, a.Y * s); }
 
         public override string ToString()
         {
@@ -122,7 +113,6 @@ namespace Microsoft.Xna.Framework
         public static Vector3 Zero { get { return new Vector3(); } }
         public static Vector3 One { get { return new Vector3(1f); } }
         public static Vector3 Up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 UnitZ { get { return new Vector3(0f, 0f, 1f); } }
 
         public float Length()
         {
