@@ -1,8 +1,7 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using BrariTro.Episode1.Configuration;
+using BrariTro.Util;
 using BrariTro.LevelBuilder.Helper;
 
 namespace BrariTro.LevelBuilder
@@ -60,18 +59,12 @@ namespace BrariTro.LevelBuilder
 
         internal void Open(string path)
         {
-            using (FileStream file = File.OpenRead(path))
-            {
-                grid.SelectedObject = new XmlSerializer(DocumentType).Deserialize(file);
-            }
+            grid.SelectedObject = XmlFile.Read(DocumentType, path);
         }
 
         internal void Save(string path)
         {
-            using (var file = new FileStream(path, FileMode.Create, FileAccess.Write))
-            {
-                new XmlSerializer(DocumentType).Serialize(file, grid.SelectedObject);
-            }
+            XmlFile.Write(path, grid.SelectedObject);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using BrariTro.Episode1;
+using BrariTro.Util;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -75,10 +76,7 @@ namespace BrariTro.TextureMenu
                     Menus[i].SerializeXML(file);
                 }
             }
-            using (var file = new FileStream(Path.Combine(folder, FileName), FileMode.Create, FileAccess.Write))
-            {
-                new XmlSerializer(typeof(MenuManager)).Serialize(file, this);
-            }
+            XmlFile.Write(Path.Combine(folder, FileName), this);
         }
     }
 }

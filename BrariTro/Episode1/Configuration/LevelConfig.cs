@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Xml.Serialization;
 using BrariTro.Episode1.Components.Particles.ParticleSystems;
 using BrariTro.Episode1.Levels;
+using BrariTro.Util;
 using Microsoft.Xna.Framework;
 
 namespace BrariTro.Episode1.Configuration
@@ -23,19 +22,12 @@ namespace BrariTro.Episode1.Configuration
 
         public static Level LoadLevel(string path, GameBrariTro game, bool inGame)
         {
-            using (FileStream file = File.OpenRead(path))
-            {
-                var config = (LevelConfig)new XmlSerializer(typeof(LevelConfig)).Deserialize(file);
-                return new Level(game, config, inGame);
-            }
+            return new Level(game, (LevelConfig)XmlFile.Read(typeof(LevelConfig), path), inGame);
         }
 
         public void SaveLevel(string file)
         {
-            using (var stream = new FileStream(file, FileMode.Create, FileAccess.Write))
-            {
-                new XmlSerializer(typeof(LevelConfig)).Serialize(stream, this);
-            }
+            XmlFile.Write(file, this);
         }
     }
 }

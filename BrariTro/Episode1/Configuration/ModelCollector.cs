@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
+using BrariTro.Util;
 
 namespace BrariTro.Episode1.Configuration
 {
@@ -45,18 +45,12 @@ namespace BrariTro.Episode1.Configuration
 
         public static ModelCollector Deserialize(string path)
         {
-            using (FileStream file = File.OpenRead(path))
-            {
-                return (ModelCollector)new XmlSerializer(typeof(ModelCollector)).Deserialize(file);
-            }
+            return (ModelCollector)XmlFile.Read(typeof(ModelCollector), path);
         }
 
         public void SaveXML(string path)
         {
-            using (var file = new FileStream(path, FileMode.Create, FileAccess.Write))
-            {
-                new XmlSerializer(typeof(ModelCollector)).Serialize(file, this);
-            }
+            XmlFile.Write(path, this);
         }
     }
 }
