@@ -90,9 +90,7 @@ namespace BrariTro.LevelBuilder
             items.Items.Clear();
             if (customMenu == null)
                 return;
-            IEnumerable<ADisplayable> all = (customMenu.MenuItems ?? new List<AMenuItem>()).Cast<ADisplayable>()
-                .Concat(customMenu.InactiveItems ?? new List<ADisplayable>());
-            foreach (ADisplayable item in all)
+            foreach (ADisplayable item in customMenu.Items)
             {
                 items.Items.Add(item);
                 if (picked.Contains(item))

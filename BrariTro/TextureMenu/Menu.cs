@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -19,7 +20,11 @@ namespace BrariTro.TextureMenu
         [XmlIgnore]
         public bool ContentLoaded { get; private set; }
 
-        private IEnumerable<ADisplayable> Items
+        /// <summary>
+        /// The active items, then the inactive ones.
+        /// </summary>
+        [XmlIgnore, Browsable(false)]
+        public IEnumerable<ADisplayable> Items
         {
             get { return (MenuItems ?? new List<AMenuItem>()).Concat(InactiveItems ?? new List<ADisplayable>()); }
         }
