@@ -11,7 +11,6 @@ namespace BrariTro.Episode1.Components
     public abstract class ModelComponent<TConfig> : DrawableGameComponent where TConfig : AVisibleComponentConfig
     {
         private Model model;
-        private Matrix[] bones;
         private Matrix world;
 
         protected ModelComponent(GameBrariTro game, TConfig config) : base(game)
@@ -29,8 +28,13 @@ namespace BrariTro.Episode1.Components
         public void ReloadConfig()
         {
             model = Game.Content.Load<Model>(Config.ModelPath);
-            bones = new Matrix[model.Bones.Count];
-            model.CopyAbsoluteBoneTransformsTo(bones);
+            foreach (ModelMesh mesh in model.Meshes)
+            {
+                foreach (BasicEffect effect in mesh.Effects)
+                {
+                    effect.EnableDefaultLighting();
+                }
+            }
             world = Config.Transforms.CreateTransform();
         }
 
@@ -39,17 +43,7 @@ namespace BrariTro.Episode1.Components
             if (model == null || !Visible)
                 return;
             var game = (GameBrariTro)Game;
-            foreach (ModelMesh mesh in model.Meshes)
-            {
-                foreach (BasicEffect effect in mesh.Effects)
-                {
-                    effect.EnableDefaultLighting();
-                    effect.World = bones[mesh.ParentBone.Index] * world;
-                    effect.View = game.ViewMatrix;
-                    effect.Projection = game.ProjectionMatrix;
-                }
-                mesh.Draw();
-            }
+            model.Draw(world, game.ViewMatrix, game.ProjectionMatrix);
         }
     }
 
