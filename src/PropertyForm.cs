@@ -14,7 +14,6 @@ namespace BrariTro.LevelBuilder
     /// </summary>
     public class PropertyForm : Form
     {
-        private readonly DefaultsForm library;
         private readonly LevelBuilderControl builder;
         private readonly PropertyGrid grid = new PropertyGrid();
         private readonly ListBox items = new ListBox();
@@ -23,7 +22,6 @@ namespace BrariTro.LevelBuilder
 
         public PropertyForm(DefaultsForm library, LevelBuilderControl builder)
         {
-            this.library = library;
             this.builder = builder;
             Text = "Config";
             Width = 320;

@@ -29,11 +29,6 @@ namespace BrariTro.Episode1
         public ModelCollector ModelPresets { get; private set; }
 
         /// <summary>
-        /// The level that the game's menus act on.
-        /// </summary>
-        public Level Level { get; private set; }
-
-        /// <summary>
         /// The default camera with the given aspect ratio.
         /// </summary>
         public void InitializeMatrices(float aspectRatio)
@@ -77,9 +72,11 @@ namespace BrariTro.Episode1
             }
         }
 
+        /// <summary>
+        /// The game's menus offer the given presets; in the builder they show nothing of the level.
+        /// </summary>
         public void InjectAndInitMenu(Level level, ModelCollector presets)
         {
-            Level = level;
             ModelPresets = presets;
         }
 
