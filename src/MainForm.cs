@@ -576,7 +576,7 @@ namespace BrariTro.LevelBuilder
                         // The selection moves by the pixel offset since the last mouse event,
                         // because LastMouseLocation is updated on every move.
                         Point diff = new Point(e.Location.X - LastMouseLocation.X, e.Location.Y - LastMouseLocation.Y);
-                        propertyForm.MoveSelection(diff);
+                        this.PropertyForm.MoveSelection(diff);
                     }
                     break;
             }
@@ -1113,7 +1113,7 @@ namespace BrariTro.LevelBuilder
             if (editMode == LBEditMode.Move)
             {
                 this.Cursor = Cursors.Default;
-                propertyForm.ResetHighlightBorders();
+                this.PropertyForm.ResetHighlightBorders();
             }
 
             isMouseDown = false;

@@ -18,7 +18,7 @@ namespace BrariTro.LevelBuilder
         public SerializerForm()
         {
             Text = "XML Serializer";
-            Width = 420;
+            Width = 480;
             Height = 560;
             types.DropDownStyle = ComboBoxStyle.DropDownList;
             types.DisplayMember = "Name";

@@ -22,6 +22,8 @@ namespace BrariTro.Tests
         public readonly MainForm Form;
         public readonly List<string> Dialogs = new List<string>();
         public DialogResult Answer = DialogResult.Cancel;
+        /// <summary>When set, an open file dialog is answered by typing this name and pressing Open.</summary>
+        public string FileName;
 
         public Builder()
         {
@@ -32,7 +34,14 @@ namespace BrariTro.Tests
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     Dialogs.Add(dialog.GetType().Name + ": " + dialog.Text);
-                    dialog.DialogResult = Answer;
+                    ComboBox name = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (FileName != null && name != null)
+                    {
+                        name.Text = FileName;
+                        dialog.Controls.OfType<Button>().Single(c => c.Text == "Open").PerformClick();
+                    }
+                    else
+                        dialog.DialogResult = Answer;
                 }
             };
             answerer.Start();
@@ -59,6 +68,11 @@ namespace BrariTro.Tests
         public LevelBuilderControl View
         {
             get { return Field<LevelBuilderControl>("levelBuilder"); }
+        }
+
+        public static void Press(Control window, string button)
+        {
+            window.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(c => c.Text == button).PerformClick();
         }
 
         public void Click(string menuItem)

@@ -210,6 +210,24 @@ namespace BrariTro.Tests
         }
 
         [Fact]
+        public void AFileThatIsNoWaypointFileIsAnsweredWithAMessage()
+        {
+            using (Builder b = NewLevel())
+            {
+                b.Click("waypointsToolStripMenuItem");
+                b.Mouse("MouseDown", 100, 100);
+                b.Click("waypointEditorToolStripMenuItem");
+                b.FileName = Path.Combine(Builder.TempFolder(), "bad.xml");
+                File.WriteAllText(b.FileName, "<bad>");
+
+                Builder.Press(b.Field<WaypointForm>("waypointsForm"), "Load...");
+
+                Assert.Equal("MessageBoxForm: XmlException", b.Dialogs.Last());
+                Assert.Equal(new[] { "node0" }, b.View.Waypoints.AllWaypoints.Keys);
+            }
+        }
+
+        [Fact]
         public void ConfigWindowEditsTheLevelThatIsSaved()
         {
             using (Builder b = NewLevel())
@@ -227,6 +245,25 @@ namespace BrariTro.Tests
                 b.Click("levelConfigToolStripMenuItem");
                 Assert.NotSame(form, b.Form.PropertyForm);
                 Assert.Same(b.View.ActualLevel.Config, Builder.Get<PropertyGrid>(b.Form.PropertyForm, "grid").SelectedObject);
+            }
+        }
+
+        [Fact]
+        public void MoveSelectionBuildsTheClosedConfigWindowAgain()
+        {
+            using (Builder b = NewLevel())
+            {
+                b.Click("moveSelectionToolStripMenuItem");
+                foreach (bool drag in new[] { false, true })
+                {
+                    b.Click("levelConfigToolStripMenuItem");
+                    b.Form.PropertyForm.Close();
+                    b.Mouse("MouseDown", 100, 100);
+                    if (drag)
+                        b.Mouse("MouseMove", 110, 115);
+                    b.Mouse("MouseUp", 110, 115);
+                    Assert.Same(b.View.ActualLevel, b.Form.PropertyForm.ActualLevel);
+                }
             }
         }
 

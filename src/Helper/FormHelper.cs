@@ -31,7 +31,8 @@ namespace BrariTro.LevelBuilder.Helper
         }
 
         /// <summary>
-        /// Shows the open or save dialog for XML files and hands on the chosen file.
+        /// Shows the open or save dialog for XML files and hands on the chosen file. A file that
+        /// can't be read or written is answered with a message box, and the window stays open.
         /// </summary>
         public static void AskFile(FileDialog dialog, Action<string> use)
         {
@@ -39,7 +40,16 @@ namespace BrariTro.LevelBuilder.Helper
             {
                 dialog.Filter = "XML (*.xml)|*.xml|All Files|*.*";
                 if (dialog.ShowDialog() == DialogResult.OK)
-                    use(dialog.FileName);
+                {
+                    try
+                    {
+                        use(dialog.FileName);
+                    }
+                    catch (Exception exc)
+                    {
+                        MessageBox.Show(exc.Message, exc.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                }
             }
         }
     }
