@@ -28,6 +28,7 @@ namespace BrariTro.LevelBuilder {
         private Texture2D texture;
         private Texture2D gridlineTexture;
         private Texture2D background;
+        private ContentManager backgroundContent;
 
         private Rectangle? backgSourceRegion;
 
@@ -204,13 +205,13 @@ namespace BrariTro.LevelBuilder {
         /// <param name="contentPath">cesta v Content\</param>
         /// <param name="sourceRegion">jaka oblast textury se nakresli na display</param>
         public void SetTempBackground(string contentPath, Rectangle? sourceRegion) {
-            // The old texture is disposed before it is replaced. A null contentPath only clears
-            // the background.
+            // The old texture is disposed before it is replaced, through its own content manager,
+            // so a later Load reads the file again. A null contentPath only clears the background.
             if (null != this.background) {
-                this.background.Dispose();
+                this.backgroundContent.Unload();
             }
             if (null != contentPath) {
-                this.background = this.Content.Load<Texture2D>(contentPath);
+                this.background = this.backgroundContent.Load<Texture2D>(contentPath);
             } else this.background = null;
             // With no explicit region, the whole texture is used. If both arguments are null, the
             // old region stays, but nothing is drawn because the background is null.
@@ -277,6 +278,7 @@ namespace BrariTro.LevelBuilder {
             Resize += (e, p) => this.Invalidate();
 
             Content = new ContentManager(Services, "Content");
+            backgroundContent = new ContentManager(Services, "Content");
 
             this.Game = new GameBrariTro(this.GraphicsDevice);
             Game.SpriteBatch = new SpriteBatch(GraphicsDevice);
@@ -792,6 +794,8 @@ namespace BrariTro.LevelBuilder {
                     this.ActualLevel.Dispose();
                     // The new level is built from the same config object, keeping unsaved edits.
                     this.ActualLevel = new Level(this.Game, this.ActualLevel.Config, false);
+                    this.ActualLevel.Initialize();
+                    this.Game.LoadComponents(this.Content, typeof(DrawableGameComponent));
                     break;
             }
 

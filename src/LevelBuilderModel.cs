@@ -66,6 +66,7 @@ namespace BrariTro.LevelBuilder
 
         public LevelBuilderModel(GameBrariTro game, Model model, Vector3 color, Texture2D texture, int size, bool sphere = true)
         {
+            this.Alpha = 1.0f;
             this.game = game;
             this.model = model;
 

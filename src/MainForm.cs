@@ -259,7 +259,7 @@ namespace BrariTro.LevelBuilder
             // expects the file there.
             string relBuildTempPath = Path.Combine(Path.Combine(Path.GetTempPath(), "content"), Path.GetFileName(textBoxPreviewPath.Text)) + ".xnb";
             string absPngTempPath = Path.Combine(Path.GetTempPath(), Path.GetFileName(textBoxPreviewPath.Text)) + ".png";
-            using (var file = File.OpenWrite(absPngTempPath))
+            using (var file = File.Create(absPngTempPath))
             {                
                 // The preview is rendered at 800x480 with an antialiasing value of 8, matching the
                 // defaults of the save-screen panel.
@@ -506,7 +506,7 @@ namespace BrariTro.LevelBuilder
         /// <summary>
         /// The item's current Name is used as a format string with {0} replaced by a counter, which
         /// counts up from 0 until no item in the list has that name. Example: "Button{0}" becomes
-        /// "Button0", or "Button1" when "Button0" is taken.
+        /// "Button0", or "Button1" when "Button0" is taken. A name with no {0} is kept as it is.
         /// </summary>
         private void SetDisplayableName<T>(T mi, List<T> items) where T : ADisplayable
         {
@@ -516,7 +516,7 @@ namespace BrariTro.LevelBuilder
                 {
                     newName = string.Format(mi.Name, i++);
                 }
-                while (items.Count(item => { return item.Name == newName; }) > 0);
+                while (newName != mi.Name && items.Count(item => { return item.Name == newName; }) > 0);
                 mi.Name = newName;
         }
 
@@ -904,6 +904,8 @@ namespace BrariTro.LevelBuilder
 
         private void button5_Click(object sender, EventArgs e)
         {
+            // The dialog is shared with level and menu saves, so their filter is put back.
+            string filter = saveFileDialog1.Filter;
             saveFileDialog1.Filter = "PNG Image (*.png)|*.png";
             if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -916,6 +918,7 @@ namespace BrariTro.LevelBuilder
                 groupBoxSaveScreen.Visible = false;
 
             }
+            saveFileDialog1.Filter = filter;
         }
         CameraAndPerspective cameraPerspective;
 
@@ -977,7 +980,7 @@ namespace BrariTro.LevelBuilder
             {
                 dialog.Title = "Select content file";
                 dialog.InitialDirectory = Path.GetFullPath("Content");
-                dialog.Filter = "XNA Content (*.xnb)|*.xnb|All Files|(*.*)";
+                dialog.Filter = "XNA Content (*.xnb)|*.xnb|All Files|*.*";
                 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     textBoxTempBackg.Text = ContentPathEditor.StripContentFolderPath(dialog.FileName);

@@ -77,6 +77,11 @@ namespace BrariTro.Tests
 
             Assert.Equal(new Vector3(0.5f), marker.scale);
             Assert.Equal(new[] { 0.5f, 0.5f, 0.5f, 1f, 2f, 0f }, new[] { marker.worldMatrix.M11, marker.worldMatrix.M22, marker.worldMatrix.M33, marker.worldMatrix.M41, marker.worldMatrix.M42, marker.worldMatrix.M43 });
+
+            var point = new LevelBuilderModel(game, content.Load<Model>("sphere"), Vector3.One, content.Load<Texture2D>("Sprites/Particle"), 20) { PrimaryDraw = true };
+            point.Update(Vector2.Zero, 1f);
+            point.Draw();
+            Assert.Equal(1f, ((BasicEffect)point.model.Meshes[0].Effects[0]).Alpha);
         }
 
         [Fact]

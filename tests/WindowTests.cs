@@ -130,6 +130,12 @@ namespace BrariTro.Tests
                 Assert.Equal(string.Empty, b.Paint());
                 var preset = TypeDescriptor.GetProperties(menu.MenuItems[0])["Preset"].Converter;
                 Assert.Contains("character_default", preset.GetStandardValues().Cast<string>());
+
+                ((AMenuItem)Builder.Get<PropertyGrid>(Pick(b, 3, 0), "grid").SelectedObject).Name = "play";
+                b.Click("activemiToolStripMenuItem");
+                b.Mouse("MouseDown", 120, 80);
+                b.Mouse("MouseDown", 300, 200);
+                Assert.Equal(new[] { "button0", "button1", "play", "play" }, b.View.CustomMenu.MenuItems.Select(i => i.Name));
             }
         }
 
@@ -283,6 +289,7 @@ namespace BrariTro.Tests
                 Assert.NotSame(level, b.View.ActualLevel);
                 Assert.Same(level.Config, b.View.ActualLevel.Config);
                 Assert.Single(b.View.ActualLevel.PlatformModels);
+                Assert.Contains(b.View.ActualLevel.PlatformModels[0], b.View.Game.Components);
                 Assert.Same(b.View.ActualLevel, b.Form.PropertyForm.ActualLevel);
                 Assert.Empty(b.ErrorLines());
             }

@@ -111,6 +111,7 @@ namespace BrariTro.LevelBuilder.Library
             using (MemoryStream ms = new MemoryStream())
             {
                 ImageTarget.SaveAsPng(ms, ImageTarget.Width, ImageTarget.Height);
+                ms.Position = 0;
                 return (System.Drawing.Image.FromStream(ms));
             }
         }
@@ -215,6 +216,10 @@ namespace BrariTro.LevelBuilder.Library
             BackgroundItems.ForEach(ac);
             Platforms.ForEach(ac);
             Powerups.ForEach(ac);
+            if (ImageTarget != null)
+            {
+                ImageTarget.Dispose();
+            }
         }
     }
 }

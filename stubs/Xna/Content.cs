@@ -45,5 +45,12 @@ namespace Microsoft.Xna.Framework.Content
                 asset = Activator.CreateInstance(typeof(T), true);
             return (T)asset;
         }
+
+        /// <summary>
+        /// Nothing is cached, so there is nothing to release.
+        /// </summary>
+        public void Unload()
+        {
+        }
     }
 }
