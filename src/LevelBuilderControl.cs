@@ -354,7 +354,7 @@ namespace BrariTro.LevelBuilder {
 
             // Rebuilt from R, G and B only, so the clear colour is always fully opaque whatever
             // alpha BackColor has.
-            GraphicsDevice.Clear(new Color((int)this.BackColor.R, (int)this.BackColor.G, (int)this.BackColor.B));
+            GraphicsDevice.Clear(new Color(this.BackColor.R, this.BackColor.G, this.BackColor.B));
 
             try {
                 if (this.ShowTempBackground) {
@@ -579,7 +579,7 @@ namespace BrariTro.LevelBuilder {
             }
             this.GraphicsDevice.SetRenderTarget(fileRender);
             {
-                this.GraphicsDevice.Clear(new Color((int)this.BackColor.R, (int)this.BackColor.G, (int)this.BackColor.B));
+                this.GraphicsDevice.Clear(new Color(this.BackColor.R, this.BackColor.G, this.BackColor.B));
                 // A fresh GameTime means time-driven elements start from zero in every export.
                 var t = new GameTime(); //reset everytime, dont want backgrounds creep away etc., so it is probably ok
                 this.DrawActualLevel(t);

@@ -146,9 +146,9 @@ namespace BrariTro.LevelBuilder
             // Maps a control pixel to game units by linear scaling, with the control spanning
             // widthCapacity by heightCapacity units centred on the origin. Example: in an 800x480
             // control, (400,240) gives (0,0) and (800,0) gives (5.5,3.5).
-            float x =  ((float)e.X /(float) levelBuilder.Width) * widthCapacity - widthCapacity / 2;
+            float x =  ((float)e.X / levelBuilder.Width) * widthCapacity - widthCapacity / 2;
             // Screen Y grows downwards and game Y grows upwards, so the result is negated.
-            float y = (((float)e.Y / (float)levelBuilder.Height) * heightCapacity - heightCapacity / 2) * -1;
+            float y = (((float)e.Y / levelBuilder.Height) * heightCapacity - heightCapacity / 2) * -1;
             // Rounded to two decimals so placed positions are stored as short values.
             return new Vector2((float)Math.Round(x,2),(float)Math.Round(y,2));
         }
@@ -159,7 +159,7 @@ namespace BrariTro.LevelBuilder
         /// </summary>
         public Vector2 MouseToGamePosition(Point e)
         {
-            Vector3 result = levelBuilder.Game.ScreenToWorldPosition(new Vector2((float)e.X, (float)e.Y));
+            Vector3 result = levelBuilder.Game.ScreenToWorldPosition(new Vector2(e.X, e.Y));
             return new Vector2(result.X, result.Y);
         }
 
