@@ -101,12 +101,12 @@ namespace BrariTro.LevelBuilder.Library
             return (items.Single<LibraryItem>(li => li.ContentPath == contentPath));
         }
 
-        public System.Drawing.Image DrawToBitmap(Model model, Matrix mmm)
+        public System.Drawing.Image DrawToBitmap(Model model, Matrix worldMatrix)
         {
             // The target is unbound before SaveAsPng reads its contents back.
             ImageTarget.GraphicsDevice.SetRenderTarget(ImageTarget);
             ImageTarget.GraphicsDevice.Clear(Color.SteelBlue);
-            model.Draw(mmm, view, projection);
+            model.Draw(worldMatrix, view, projection);
             ImageTarget.GraphicsDevice.SetRenderTarget(null);
             using (MemoryStream ms = new MemoryStream())
             {
