@@ -111,7 +111,7 @@ namespace BrariTro.LevelBuilder {
 
                 // Raised after Invalidate, and only on a real change. Setting the same target
                 // again just triggers a redraw.
-                if (!(drawTarget == oldVal) && DrawTargetChanged != null) {
+                if (drawTarget != oldVal && DrawTargetChanged != null) {
                     DrawTargetChanged(this, this.DrawTarget);
                 }
             }
@@ -581,8 +581,7 @@ namespace BrariTro.LevelBuilder {
             {
                 this.GraphicsDevice.Clear(new Color(this.BackColor.R, this.BackColor.G, this.BackColor.B));
                 // A fresh GameTime means time-driven elements start from zero in every export.
-                var t = new GameTime(); //reset everytime, dont want backgrounds creep away etc., so it is probably ok
-                this.DrawActualLevel(t);
+                this.DrawActualLevel(new GameTime()); //reset everytime, dont want backgrounds creep away etc., so it is probably ok
             }
             // The backbuffer is restored before saving, so later Draw calls go to the control
             // again.

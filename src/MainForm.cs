@@ -426,7 +426,7 @@ namespace BrariTro.LevelBuilder
                                 // count up until the name is not already a key, because removed
                                 // nodes can leave gaps that make the count collide.
                                 int oldcount = waypointsForm.Waypoints.AllWaypoints.Count;
-                                AI.WPNode newNode = new global::BrariTro.Episode1.Controller.AI.WPNode() 
+                                AI.WPNode newNode = new AI.WPNode() 
                                 { 
                                     // New waypoints are both player start and patrol points until
                                     // edited.
@@ -721,15 +721,9 @@ namespace BrariTro.LevelBuilder
                 if (last is PowerUpConfig)
                     levelBuilder.RemovePowerup(last as PowerUpConfig);
                 if (last is BackgroundItemConfig)
-                {
-                    BackgroundItemConfig config = last as BackgroundItemConfig;
-                    levelBuilder.RemoveBackgroundItem(config);
-                }
+                    levelBuilder.RemoveBackgroundItem(last as BackgroundItemConfig);
                 if (last is ParticleEffectGenerator)
-                {
-                    ParticleEffectGenerator effect = last as ParticleEffectGenerator;
-                    levelBuilder.ActualLevel.Config.Particles.Remove(effect);
-                }
+                    levelBuilder.ActualLevel.Config.Particles.Remove(last as ParticleEffectGenerator);
                 // AMenuItem is tested first because it is also an ADisplayable; reversing the
                 // order would remove active items from the inactive list.
                 if (last is AMenuItem)
